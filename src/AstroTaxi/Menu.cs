@@ -435,7 +435,7 @@ namespace AstroTaxi
             }
             active = a;
             //if singleplayer
-            if (multiplayerMenu.playState == Multiplayer_Menu.PlayState.SINGLE_PLAYER)
+            if (multiplayerMenu.playState == Multiplayer_Menu.PlayState.NONE)
             {
                 gameStillActive = false;
             }
@@ -740,6 +740,8 @@ namespace AstroTaxi
 
                 // Every pad is refreshed every frame, even when only one pad controls the menu.
                 // This keeps the edge tests valid for whichever pad takes over.
+                previousKeyboardState = actualKeyboardState;
+                actualKeyboardState = Keyboard.GetState();
                 for (PlayerIndex index = PlayerIndex.One; index <= PlayerIndex.Four; index++)
                 {
                     previousState[(int)index] = currentState[(int)index];
@@ -764,7 +766,7 @@ namespace AstroTaxi
                 }
                 else
                 {
-                    if (multiplayerMenu.playState != Multiplayer_Menu.PlayState.SINGLE_PLAYER)
+                    if (multiplayerMenu.playState != Multiplayer_Menu.PlayState.NONE)
                     {
                         for (PlayerIndex index = PlayerIndex.One; index <= PlayerIndex.Four; index++)
                         {
@@ -1813,9 +1815,9 @@ namespace AstroTaxi
                     pointerPosition.Y = chooseLevelMenuPosition[b] - pointerTexture.Height / 2;
                     spriteBatch.Draw(pointerTexture, pointerPosition, Color.AliceBlue);
 
-                    // The preview is read at index i + 1, so levelPreviewList must hold at least
-                    // activeChooseLevelNr + 2 textures.
-                    spriteBatch.Draw(levelPreviewList[i + 1], levelPreviewPositionList[0], Color.White);
+                    // Preview i is the picture of level i + 1, so levelPreviewList must hold at
+                    // least activeChooseLevelNr + 1 textures.
+                    spriteBatch.Draw(levelPreviewList[i], levelPreviewPositionList[0], Color.White);
 
                     spriteBatch.End();
                 }

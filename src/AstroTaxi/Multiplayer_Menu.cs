@@ -335,10 +335,11 @@ namespace AstroTaxi
                             menuState = MenuState.START_MULTIPLAYER_GAME;
                             break;
                         case MenuState.LOCAL_CONSECUTIVE_NR_OF_PLAYERS:
-                            // Shared-controller party: player 1's entries were added by reset(),
-                            // so this loop starts at j = 1 and fills the rest with the same pad.
-                            // For nrOfPlayers = 4 it adds players 2 to 4, giving four entries that
-                            // all map to controllingPlayer.
+                            // Shared-controller party: player 1's name was added by reset() and
+                            // gets its pad here, so this loop starts at j = 1 and fills the rest
+                            // with the same pad. For nrOfPlayers = 4 it adds players 2 to 4,
+                            // giving four entries that all map to controllingPlayer.
+                            gamePadList.Add(controllingPlayer);
                             for (int j = 1; j < nrOfPlayers; j++)
                             {
                                 playersActiveList.Add(true);

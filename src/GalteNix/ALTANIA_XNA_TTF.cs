@@ -19,6 +19,15 @@ namespace GalteNix
         Color color;
 
         /// <summary>
+        /// Font numbers: Middle is the first font added, Right the second.
+        /// </summary>
+        public static class Values
+        {
+            public const int Middle = 0;
+            public const int Right = 1;
+        }
+
+        /// <summary>
         /// Stores the game only. The font list stays unset and the colour stays default until the
         /// other Initialize runs.
         /// </summary>
@@ -214,7 +223,7 @@ namespace GalteNix
             outputString = output + output2 + output3 + output4 + output5;
             Draw(spriteBatch, fontNr, size);
         }
-        public void WriteText(int x, int y, float size, string output, SpriteBatch spriteBatch, int fontNr)
+        public void WriteText(int x, int y, float size, string output, SpriteBatch spriteBatch, int fontNr = 0)
         {
             FontPos.X = x;
             FontPos.Y = y;
@@ -235,7 +244,7 @@ namespace GalteNix
             outputString = output + output2;
             Draw(spriteBatch, fontNr, size);
         }
-        public void WriteText(int x, int y, float size, int output, SpriteBatch spriteBatch, int fontNr)
+        public void WriteText(int x, int y, float size, int output, SpriteBatch spriteBatch, int fontNr = 0)
         {
             FontPos.X = x;
             FontPos.Y = y;
@@ -376,7 +385,7 @@ namespace GalteNix
         /// <param name="y">y Kord. oben links</param>
         /// <param name="size">Größe</param>
         /// <param name="text">Zeichenkette</param>
-        public void plainDraw(int x, int y, float size, string text, SpriteBatch spriteBatch, int fontNr)
+        public void plainDraw(int x, int y, float size, string text, SpriteBatch spriteBatch, int fontNr = 0)
         {
             // This overload overwrites the shared FontPos, so a later WriteText call must set its
             // own position again, which all of them do.
