@@ -170,6 +170,8 @@ namespace AstroTaxi
             multiplayerMenu = new Multiplayer_Menu();
             multiplayerMenu.Initialize(myGame);
             highscore = new Highscore();
+            keyboardHighscoreInput = new KeyboardHighscoreInput();
+            keyboardHighscoreInput.Initialize(myGame);
             credits = new Credits();
             credits.Initialize(myGame);
             otherGames = new OtherGames();
@@ -791,6 +793,21 @@ namespace AstroTaxi
                 {
                     return;
                 }
+
+                #region HIGHSCORE NAME ENTRY
+                // An armed name entry takes all input until Enter; then the score goes into the
+                // table, which the highscore screen shows.
+                if (testWindowsHighscore)
+                {
+                    keyboardHighscoreInput.Update(gameTime);
+                    if (keyboardHighscoreInput.isInputComplete())
+                    {
+                        testWindowsHighscore = false;
+                        testHighscore(keyboardHighscoreInput.getInputString(), menuScore, menuPlayedLevels, menuStartingLevel);
+                    }
+                    return;
+                }
+                #endregion
 
 
 
@@ -1417,6 +1434,14 @@ namespace AstroTaxi
                 #region HIGHSCORES MENU
                 case MenuType.HIGHSCORES_MENU:
                     {
+                        if (testWindowsHighscore)
+                        {
+                            spriteBatch.Begin(SpriteBlendMode.AlphaBlend);
+                            spriteBatch.Draw(background, backgroundPosition, Color.White);
+                            spriteBatch.End();
+                            keyboardHighscoreInput.Draw(spriteBatch);
+                            break;
+                        }
                         highscore.Draw(spriteBatch);
                         if (!gameStillActive)
                         {
