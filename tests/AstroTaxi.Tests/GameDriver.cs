@@ -133,7 +133,12 @@ namespace AstroTaxi.Tests
 
         public GameDriver Button(int button, bool down, int pad = 0)
         {
-            return Do(() => setVirtualButton(pads[pad], button, (byte)(down ? 1 : 0)));
+            return Do(() => SetButton(button, down, pad));
+        }
+
+        public void SetButton(int button, bool down, int pad = 0)
+        {
+            setVirtualButton(pads[pad], button, (byte)(down ? 1 : 0));
         }
 
         public void SetAxis(int axis, float value, int pad = 0)
