@@ -40,7 +40,7 @@ namespace AstroTaxi.Tests
             float targetY = target.Top - taxi.getCollisionRectangle().Height + 2;
             // With the gear down the taxi keeps its sideways drift, so it only has to stay over the
             // platform.
-            bool above = taxi.getLandingGearUp() ? Math.Abs(targetX - position.X) < 3 && Math.Abs(speed.X) < 0.02f : Math.Abs(targetX - position.X) < 25;
+            bool above = taxi.getLandingGearUp() ? Math.Abs(targetX - position.X) < 2 && Math.Abs(speed.X) < 0.003f : Math.Abs(targetX - position.X) < 25;
             bool standing = above && Math.Abs(targetY - position.Y) < 4 && Math.Abs(speed.Y) < 0.01f;
 
             // The gear goes up to fly across and down once above the target.
@@ -52,7 +52,7 @@ namespace AstroTaxi.Tests
             float desiredSpeedY;
             if (above)
             {
-                desiredSpeedY = SpeedTowards(targetY - position.Y, 0.08f);
+                desiredSpeedY = Math.Max(0.03f, SpeedTowards(targetY - position.Y, 0.08f));
             }
             else
             {

@@ -34,8 +34,13 @@ namespace AstroTaxi.Tests
         static SetVirtualAxis setVirtualAxis;
         static PushEvent pushEvent;
 
+        // Games are never disposed or finalized: MonoGame's audio does not start a second time
+        // after a shutdown in the same process, and finalizers must not touch the windows.
+        static readonly List<GameDriver> games = new List<GameDriver>();
+
         readonly List<Func<bool>> steps = new List<Func<bool>>();
-        readonly List<IntPtr> pads = new List<IntPtr>();
+        // The pads stay attached for the whole test run, and MonoGame keeps their player indexes.
+        static readonly List<IntPtr> pads = new List<IntPtr>();
         int step;
         int maxFrames;
         public int Frame;
@@ -46,6 +51,7 @@ namespace AstroTaxi.Tests
         public GameDriver(int maxFrames, string saveFolder = null)
         {
             this.maxFrames = maxFrames;
+            games.Add(this);
             SaveFolder = saveFolder ?? Directory.CreateTempSubdirectory().FullName;
             Environment.SetEnvironmentVariable("XNA_STORAGE_ROOT", SaveFolder);
             Guide.SimulateTrialMode = true;
@@ -118,15 +124,30 @@ namespace AstroTaxi.Tests
         }
 
         /// <summary>
-        /// Attaches a virtual game controller; MonoGame gives it the next free player index.
+        /// Attaches virtual game controllers, the first as player one, and releases all their
+        /// buttons and sticks.
         /// </summary>
-        public GameDriver AttachPad()
+        public GameDriver AttachPads(int count = 1)
         {
             Do(() =>
             {
                 LoadSdl();
-                int index = attachVirtual(1, 6, 15, 0);
-                pads.Add(joystickOpen(index));
+                while (pads.Count < count)
+                {
+                    pads.Add(joystickOpen(attachVirtual(1, 6, 15, 0)));
+                }
+                foreach (IntPtr pad in pads)
+                {
+                    for (int button = 0; button < 15; button++)
+                    {
+                        setVirtualButton(pad, button, 0);
+                    }
+                    // Sticks rest at the middle, triggers (axes 4 and 5) at the lowest value.
+                    for (int axis = 0; axis < 6; axis++)
+                    {
+                        setVirtualAxis(pad, axis, axis < 4 ? (short)0 : short.MinValue);
+                    }
+                }
             });
             return Wait(15);
         }

@@ -25,7 +25,7 @@ namespace AstroTaxi.Tests
         public void CareerStartsFromTheChooseLevelScreen()
         {
             GameDriver game = new GameDriver(400);
-            game.AttachPad()
+            game.AttachPads()
                 .Press(GameDriver.A)
                 .Until(() => game.Menu.getMenuType() == Menu.MenuType.CHOOSE_LEVEL_MENU)
                 .Press(GameDriver.Y)
@@ -42,7 +42,7 @@ namespace AstroTaxi.Tests
         {
             GameDriver game = new GameDriver(400);
             Vector2 start = Vector2.Zero;
-            game.AttachPad()
+            game.AttachPads()
                 .Until(() => game.Menu.getTimePassedWithoutInput() > 2000)
                 .Do(() => start = game.Field<AttractMode>("attractMode").getPosition())
                 .Wait(20)
@@ -100,7 +100,7 @@ namespace AstroTaxi.Tests
         {
             GameDriver game = new GameDriver(6000);
             Autopilot pilot = new Autopilot(game);
-            game.AttachPad()
+            game.AttachPads()
                 .Press(GameDriver.A)
                 .Press(GameDriver.A)
                 .Until(() => game.Level.isActive())
@@ -125,6 +125,108 @@ namespace AstroTaxi.Tests
             Assert.Equal(Menu.MenuType.EXIT, game.Menu.getMenuType());
             Assert.False(game.Level.isActive());
             Assert.False(game.Settings.isUnlocked(2));
+        }
+    
+
+        [Fact]
+        public void GameOverLeadsToTheHighscoresWithNoEntryForANonQualifyingScore()
+        {
+            GameDriver game = new GameDriver(3000);
+            game.AttachPads()
+                .Press(GameDriver.A)
+                .Press(GameDriver.A)
+                .Until(() => game.Level.isActive() && GameDriver.Field<double>(game.Level, "newLevelTimer") <= 0);
+            for (int life = 0; life < 6; life++)
+            {
+                // Up off the platform, gear up, and down onto it again: a crash.
+                game.Do(() => game.SetAxis(1, -1))
+                    .Until(() => game.Level.taxi.getPosition().Y < 320)
+                    .Do(() => game.SetAxis(1, 0))
+                    .Press(GameDriver.B)
+                    .Until(() => game.Level.taxi.isWrecked())
+                    .Press(GameDriver.Y);
+            }
+            game.Until(() => game.Level.getGameOver())
+                .Press(GameDriver.Start)
+                .Until(() => game.Menu.getActive());
+            Assert.True(game.RunScript());
+            Assert.True(game.Level.getTaxiOutOfLifes());
+            Assert.False(game.Level.isActive());
+            Assert.Equal(Menu.MenuType.HIGHSCORES_MENU, game.Menu.getMenuType());
+            Assert.False(GameDriver.Field<bool>(game.Menu, "testWindowsHighscore"));
+        }
+
+        static List<Highscore.HighscoreData> Table(GameDriver game)
+        {
+            return GameDriver.Field<List<Highscore.HighscoreData>>(GameDriver.Field<Highscore>(game.Menu, "highscore"), "highscoreList");
+        }
+
+        /// <summary>
+        /// Arms the entry as Game1 does at a game's end and types "Ab" (Shift, Backspace, Enter).
+        /// </summary>
+        static GameDriver TypeHighscoreName(GameDriver game)
+        {
+            return game.AttachPads()
+                .Do(() =>
+                {
+                    game.Menu.setTestWindowsHighscore(12345, 3, 2);
+                    game.Menu.setMenuType(Menu.MenuType.HIGHSCORES_MENU);
+                })
+                .Key(GameDriver.LeftShift, true)
+                .Type('a')
+                .Key(GameDriver.LeftShift, false)
+                .Type('b', 'x', GameDriver.Backspace, GameDriver.Enter)
+                .Wait(5);
+        }
+
+        [Fact]
+        public void QualifyingScoreTypedInIsKeptInTheTableBetweenRuns()
+        {
+            GameDriver game = new GameDriver(600);
+            Guide.SimulateTrialMode = false;
+            TypeHighscoreName(game);
+            Assert.True(game.RunScript());
+            Assert.False(GameDriver.Field<bool>(game.Menu, "testWindowsHighscore"));
+            Assert.Contains(Table(game), entry => entry.name == "Ab" && entry.score == 12345 && entry.nrOfLevels == 3 && entry.startingLevel == 2);
+            Assert.Contains("<name>Ab</name>", File.ReadAllText(Path.Combine(game.SaveFolder, "Astro Taxi 2 Highscores", "AstroTaxi2Highscores.sav")));
+
+            GameDriver second = new GameDriver(60, game.SaveFolder);
+            second.Wait(30);
+            Assert.True(second.RunScript());
+            Assert.Contains(Table(second), entry => entry.name == "Ab");
+        }
+
+        [Fact]
+        public void TrialShowsTheLatestResultAndKeepsTheTable()
+        {
+            GameDriver game = new GameDriver(600);
+            TypeHighscoreName(game);
+            Assert.True(game.RunScript());
+            Assert.DoesNotContain(Table(game), entry => entry.name == "Ab");
+            Assert.True(GameDriver.Field<bool>(GameDriver.Field<Highscore>(game.Menu, "highscore"), "showLatestResult"));
+            Assert.False(File.Exists(Path.Combine(game.SaveFolder, "Astro Taxi 2 Highscores", "AstroTaxi2Highscores.sav")));
+        }
+
+        [Fact]
+        public void OptionsAreKeptInTheSettingsFileBetweenRuns()
+        {
+            GameDriver game = new GameDriver(600);
+            game.AttachPads();
+            for (int i = 0; i < 4; i++)
+            {
+                game.Press(GameDriver.Down);
+            }
+            game.Press(GameDriver.A)
+                .Until(() => game.Menu.getMenuType() == Menu.MenuType.OPTIONS)
+                .Press(GameDriver.A)
+                .Wait(5);
+            Assert.True(game.RunScript());
+            Assert.False(game.Settings.getForceFeedback());
+
+            GameDriver second = new GameDriver(60, game.SaveFolder);
+            second.Wait(30);
+            Assert.True(second.RunScript());
+            Assert.False(second.Settings.getForceFeedback());
         }
     }
 }
