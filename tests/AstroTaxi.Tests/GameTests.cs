@@ -136,16 +136,7 @@ namespace AstroTaxi.Tests
                 .Press(GameDriver.A)
                 .Press(GameDriver.A)
                 .Until(() => game.Level.isActive() && GameDriver.Field<double>(game.Level, "newLevelTimer") <= 0);
-            for (int life = 0; life < 6; life++)
-            {
-                // Up off the platform, gear up, and down onto it again: a crash.
-                game.Do(() => game.SetAxis(1, -1))
-                    .Until(() => game.Level.taxi.getPosition().Y < 320)
-                    .Do(() => game.SetAxis(1, 0))
-                    .Press(GameDriver.B)
-                    .Until(() => game.Level.taxi.isWrecked())
-                    .Press(GameDriver.Y);
-            }
+            MultiplayerTests.CrashAllLifes(game, () => game.Level.taxi);
             game.Until(() => game.Level.getGameOver())
                 .Press(GameDriver.Start)
                 .Until(() => game.Menu.getActive());
