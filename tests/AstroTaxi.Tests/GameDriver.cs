@@ -25,7 +25,7 @@ namespace AstroTaxi.Tests
         [UnmanagedFunctionPointer(CallingConvention.Cdecl)] delegate int PushEvent(byte[] sdlEvent);
 
         public const int A = 0, B = 1, X = 2, Y = 3, Back = 4, Start = 6, Up = 11, Down = 12, Left = 13, Right = 14;
-        public const int Enter = 13, Escape = 27, Backspace = 8, LeftShift = 0x400000E1;
+        public const int Enter = 13, Escape = 27, Backspace = 8, LeftShift = 0x400000E1, DownKey = 0x40000051;
 
         static IntPtr sdl;
         static AttachVirtual attachVirtual;

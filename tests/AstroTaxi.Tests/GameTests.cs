@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using GalteNix;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.GamerServices;
 using Xunit;
@@ -120,9 +121,13 @@ namespace AstroTaxi.Tests
                 .Press(GameDriver.A)
                 .Until(() => game.Level.getLevelFinished())
                 .Press(GameDriver.A)
-                .Until(() => game.Menu.getActive());
+                .Until(() => game.Menu.getActive())
+                .Wait(5);
             Assert.True(game.RunScript());
             Assert.Equal(Menu.MenuType.EXIT, game.Menu.getMenuType());
+            // The first passenger earns the first medal, saved when the menu comes back.
+            Assert.True(game.Settings.medals.hasEarned(0));
+            Assert.Contains("<medal_1>true</medal_1>", File.ReadAllText(Path.Combine(game.SaveFolder, "Astro Taxi 2 Settings", "AstroTaxi2Settings.sav")));
             Assert.False(game.Level.isActive());
             Assert.False(game.Settings.isUnlocked(2));
         }
@@ -202,7 +207,9 @@ namespace AstroTaxi.Tests
         public void OptionsAreKeptInTheSettingsFileBetweenRuns()
         {
             GameDriver game = new GameDriver(600);
-            game.AttachPads();
+            IAsyncResult firstSelection = null;
+            game.AttachPads()
+                .Do(() => firstSelection = game.Field<ALTANIAStorageDevice>("storageDevice").getResult());
             for (int i = 0; i < 4; i++)
             {
                 game.Press(GameDriver.Down);
@@ -210,14 +217,62 @@ namespace AstroTaxi.Tests
             game.Press(GameDriver.A)
                 .Until(() => game.Menu.getMenuType() == Menu.MenuType.OPTIONS)
                 .Press(GameDriver.A)
+                // X picks the storage device again, and the settings are read back from it.
+                .Press(GameDriver.X)
                 .Wait(5);
             Assert.True(game.RunScript());
+            Assert.NotSame(firstSelection, game.Field<ALTANIAStorageDevice>("storageDevice").getResult());
+            Assert.False(game.Field<ALTANIAStorageDevice>("storageDevice").getStorageDeviceWasDisconnected());
             Assert.False(game.Settings.getForceFeedback());
 
             GameDriver second = new GameDriver(60, game.SaveFolder);
             second.Wait(30);
             Assert.True(second.RunScript());
             Assert.False(second.Settings.getForceFeedback());
+        }
+    
+
+        [Fact]
+        public void EveryMainMenuEntryOpensAndGoesBack()
+        {
+            Menu.MenuType[] opens = { Menu.MenuType.CHOOSE_LEVEL_MENU, Menu.MenuType.MULTIPLAYER, Menu.MenuType.HIGHSCORES_MENU,
+                Menu.MenuType.HELP, Menu.MenuType.OPTIONS, Menu.MenuType.START_CAREER, Menu.MenuType.MEDALS,
+                Menu.MenuType.CREDITS_MENU, Menu.MenuType.OTHER_GAMES, Menu.MenuType.EXIT };
+            GameDriver game = new GameDriver(3000);
+            game.AttachPads();
+            for (int entry = 0; entry < opens.Length; entry++)
+            {
+                Menu.MenuType expected = opens[entry];
+                for (int i = 0; i < entry; i++)
+                {
+                    game.Press(GameDriver.Down);
+                }
+                game.Press(GameDriver.A).Do(() => Assert.Equal(expected, game.Menu.getMenuType()));
+                if (expected == Menu.MenuType.HELP)
+                {
+                    game.Press(GameDriver.A).Do(() => Assert.Equal(1, GameDriver.Field<int>(game.Menu, "showHelp1")));
+                }
+                if (expected == Menu.MenuType.OTHER_GAMES)
+                {
+                    game.Press(GameDriver.Right).Press(GameDriver.Right).Press(GameDriver.Left)
+                        .Do(() => Assert.Equal(OtherGames.OtherGamesNumerator.ASPHALT_JUNGLE, GameDriver.Field<OtherGames.OtherGamesNumerator>(GameDriver.Field<OtherGames>(game.Menu, "otherGames"), "pointerNumerator")));
+                }
+                if (entry == 5)
+                {
+                    // Buy Full Version: nobody is signed in, so the refusal shows; Y asks for sign-in.
+                    game.Do(() => Assert.True(GameDriver.Field<bool>(game.Menu, "showNotAllowedToBuyWindowBool")))
+                        .Press(GameDriver.Y)
+                        .Do(() => Assert.False(GameDriver.Field<bool>(game.Menu, "showNotAllowedToBuyWindowBool")));
+                }
+                game.Press(GameDriver.B).Do(() => Assert.Equal(Menu.MenuType.START_CAREER, game.Menu.getMenuType()));
+            }
+            // The keyboard: Down, Enter and Escape.
+            game.Type(GameDriver.DownKey)
+                .Type(GameDriver.Enter)
+                .Do(() => Assert.Equal(Menu.MenuType.MULTIPLAYER, game.Menu.getMenuType()))
+                .Type(GameDriver.Escape)
+                .Do(() => Assert.Equal(Menu.MenuType.START_CAREER, game.Menu.getMenuType()));
+            Assert.True(game.RunScript());
         }
     }
 }
