@@ -740,10 +740,10 @@ namespace AstroTaxi
 
                 #region INPUT CONTROLLER
 
-                // Every pad is refreshed every frame, even when only one pad controls the menu.
-                // This keeps the edge tests valid for whichever pad takes over.
                 previousKeyboardState = actualKeyboardState;
                 actualKeyboardState = Keyboard.GetState();
+                // Every pad is refreshed every frame, even when only one pad controls the menu.
+                // This keeps the edge tests valid for whichever pad takes over.
                 for (PlayerIndex index = PlayerIndex.One; index <= PlayerIndex.Four; index++)
                 {
                     previousState[(int)index] = currentState[(int)index];
