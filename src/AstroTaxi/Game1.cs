@@ -74,8 +74,9 @@ namespace AstroTaxi
             settings.Initialize(this, level.getNumberOfLevels());
 
             menu = new Menu();
-            menu.setNumberOfLevels(level.getNumberOfLevels());
             menu.Initialize(this, graphics.PreferredBackBufferWidth / 2);
+            menu.setNumberOfLevels(level.getNumberOfLevels());
+            menu.initializeLevelPreview();
             menu.setSettings(settings);
             menu.initializeHighscore();
             level.setSettings(settings);

@@ -160,8 +160,8 @@ namespace AstroTaxi
             }
             initialized = true;
             myGame = g;
-            // Only one preview is loaded at initialization; setNumberOfLevels takes effect only if
-            // it is called before this method.
+            // Only one preview is loaded at initialization; setNumberOfLevels and
+            // initializeLevelPreview, called after this method, add one per level.
             numberOfLevels = 1;
             viewPortCenterX = _viewPortCenterX;
             lastMenuSwitchTime = 0;
@@ -1840,9 +1840,9 @@ namespace AstroTaxi
                     pointerPosition.Y = chooseLevelMenuPosition[b] - pointerTexture.Height / 2;
                     spriteBatch.Draw(pointerTexture, pointerPosition, Color.AliceBlue);
 
-                    // Preview i is the picture of level i + 1, so levelPreviewList must hold at
-                    // least activeChooseLevelNr + 1 textures.
-                    spriteBatch.Draw(levelPreviewList[i], levelPreviewPositionList[0], Color.White);
+                    // The preview is read at index i + 1, so levelPreviewList must hold at least
+                    // activeChooseLevelNr + 2 textures.
+                    spriteBatch.Draw(levelPreviewList[i + 1], levelPreviewPositionList[0], Color.White);
 
                     spriteBatch.End();
                 }

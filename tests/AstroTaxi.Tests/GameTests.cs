@@ -25,14 +25,30 @@ namespace AstroTaxi.Tests
         [Fact]
         public void CareerStartsFromTheChooseLevelScreen()
         {
-            GameDriver game = new GameDriver(400);
+            GameDriver game = new GameDriver(800);
+            int deepest = 0;
+            bool lockedRefused = false;
             game.AttachPads()
                 .Press(GameDriver.A)
-                .Until(() => game.Menu.getMenuType() == Menu.MenuType.CHOOSE_LEVEL_MENU)
-                .Press(GameDriver.Y)
+                .Until(() => game.Menu.getMenuType() == Menu.MenuType.CHOOSE_LEVEL_MENU);
+            // Past the sixth level the list scrolls; the trial has level 8 locked.
+            for (int i = 0; i < 7; i++)
+            {
+                game.Press(GameDriver.Down);
+            }
+            game.Do(() => deepest = GameDriver.Field<int>(game.Menu, "activeChooseLevelNr"))
+                .Press(GameDriver.A)
+                .Do(() => lockedRefused = game.Menu.getMenuType() == Menu.MenuType.CHOOSE_LEVEL_MENU);
+            for (int i = 0; i < 7; i++)
+            {
+                game.Press(GameDriver.Up);
+            }
+            game.Press(GameDriver.Y)
                 .Press(GameDriver.A)
                 .Until(() => game.Level.isActive());
             Assert.True(game.RunScript());
+            Assert.Equal(7, deepest);
+            Assert.True(lockedRefused);
             Assert.False(game.Menu.getActive());
             Assert.Equal(0, game.Level.getActiveLevel());
             Assert.Equal(Level.Difficulty.Normal, game.Level.difficulty);
