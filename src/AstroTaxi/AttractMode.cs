@@ -226,6 +226,9 @@ namespace AstroTaxi
                 if (playLandingSound)
                 {
                     alreadyPlayedLandingSound = true;
+
+                    // Sound: Landing-Sound
+                    soundFX.playSound("Audio/landing", 0.35f);
                 }
             }
             if (!playLandingSound)

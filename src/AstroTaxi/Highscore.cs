@@ -428,7 +428,7 @@ namespace AstroTaxi
             // it empty until a retry succeeds.
             highscoreList.Clear();
 
-            StorageContainer container = device.OpenContainer(containerName);
+            using StorageContainer container = device.OpenContainer(containerName);
             string file = Path.Combine(container.Path, highscoreFilename);
 
             // When no file exists yet, the default table is used and nothing is written.
@@ -439,11 +439,11 @@ namespace AstroTaxi
                 return;
             }
 
-            FileStream stream = File.Open(file, FileMode.Open, FileAccess.Read);
+            using FileStream stream = File.Open(file, FileMode.Open, FileAccess.Read);
 
             XmlSerializer serializer = new XmlSerializer(typeof(HighscoreList));
 
-            XmlReader reader = XmlReader.Create(stream);
+            using XmlReader reader = XmlReader.Create(stream);
             hsListStruct = (HighscoreList)serializer.Deserialize(reader);
             highscoreList = (hsListStruct.list);
 
@@ -523,11 +523,11 @@ namespace AstroTaxi
             {
                 return;
             }
-            StorageContainer container = device.OpenContainer(containerName);
+            using StorageContainer container = device.OpenContainer(containerName);
             string file = Path.Combine(container.Path, highscoreFilename);
 
             // FileMode.Create truncates any existing file, so each save rewrites the whole table.
-            FileStream stream = File.Open(file, FileMode.Create);
+            using FileStream stream = File.Open(file, FileMode.Create);
 
             hsListStruct.list = highscoreList;
             XmlSerializer serializer = new XmlSerializer(typeof(HighscoreList));

@@ -373,7 +373,7 @@ namespace AstroTaxi
         {
             if (levelNr != activeLevel)
             {
-                if (levelNr <= levelList.Count)
+                if (levelNr < levelList.Count)
                     activeLevel = levelNr;
                 else
                     activeLevel = 0;
@@ -486,12 +486,13 @@ namespace AstroTaxi
                 return;
             for (int i = 0; i < customerList.Count; i++)
             {
-                if (customerList[i].getSpawnPlatformNr() == platformNr)
+                if (customerList[i].getSpawnPlatformNr() == platformNr && !customerList[i].getIsHappy())
                 {
                     customerList[i].setSitsInTaxi(true, true);
                     taxi.setCustomerInTaxi(customerList[i].getCustomerID());
                     taxi.setGoalPlatform(customerList[i].getGoalPlatformNr());
                     taxi.setPlayPassengerInSound(true);
+                    break;
                 }
             }
         }

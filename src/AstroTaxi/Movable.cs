@@ -127,11 +127,12 @@ namespace AstroTaxi
 
             if (visible)
             {
-                // Speed is in pixels per millisecond, and the result is truncated to int each
-                // frame. At 16.67 ms and 0.1 px/ms, X goes 300 to 301 moving right (1.67
-                // truncated), but 300 to 298 moving left, because truncation is toward zero.
-                setPosition((int)(position.X + (speed.X * (float)deltaTime)),
-                            (int)(position.Y + (speed.Y * (float)deltaTime)));
+                // Speed is in pixels per millisecond. The position keeps its fraction, so slow
+                // objects move and both directions go equally fast; the rectangle takes whole
+                // pixels.
+                position += speed * (float)deltaTime;
+                collisionRectangle.X = (int)position.X;
+                collisionRectangle.Y = (int)position.Y;
             }
 
             // There is no upper bound on Y, so an object moving up stays visible past the top of

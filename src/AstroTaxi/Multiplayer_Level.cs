@@ -366,7 +366,7 @@ namespace AstroTaxi
                 return; 
             }
 
-            if (levelNr > levelList.Count)
+            if (levelNr >= levelList.Count)
             {
                 activeLevel = 0;
             }
@@ -509,7 +509,7 @@ namespace AstroTaxi
 
                 for (int i = 0; i < customerList.Count; i++)
                 {
-                    if (customerList[i].getSpawnPlatformNr() == platformNr)
+                    if (customerList[i].getSpawnPlatformNr() == platformNr && !customerList[i].getIsHappy())
                     {
                         if (customerList[i].sitsInTaxi == true )
                         {
@@ -549,6 +549,7 @@ namespace AstroTaxi
                         playerData.taxi.setGoalPlatform(customerList[i].getGoalPlatformNr());
 
                         playerData.taxi.setPlayPassengerInSound(true);
+                        break;
                     }
                 }
             }
@@ -1790,8 +1791,7 @@ namespace AstroTaxi
             return false;
         }
         /// <summary>
-        /// True when either player meets the money goal and either player meets the passenger goal,
-        /// not necessarily the same player.
+        /// True when one player meets both the money goal and the passenger goal.
         /// </summary>
         public bool isLevelGoalFulfilled()
         {
@@ -1801,12 +1801,13 @@ namespace AstroTaxi
             float moneyThisShiftImprovedPlayerTwo = textWriter.floatBegrenzen(multiplayer_PlayerData2.taxi.getMoneyThisShift() * 0.001f);
 
 
-            if (goalMoney <= moneyThisShiftImprovedPlayerOne || goalMoney <= moneyThisShiftImprovedPlayerTwo)
+            if (goalMoney <= moneyThisShiftImprovedPlayerOne && nrOfCustomers <= multiplayer_PlayerData1.drivenCustomers)
             {
-                if (nrOfCustomers <= multiplayer_PlayerData1.drivenCustomers || nrOfCustomers <= multiplayer_PlayerData2.drivenCustomers)
-                {
-                    return true;
-                }
+                return true;
+            }
+            if (goalMoney <= moneyThisShiftImprovedPlayerTwo && nrOfCustomers <= multiplayer_PlayerData2.drivenCustomers)
+            {
+                return true;
             }
             return false;
         }

@@ -233,11 +233,13 @@ namespace AstroTaxi
         }
         /// <summary>
         /// Only records a request. The file is read later in Update, once the storage result has
-        /// completed and the device is connected.
+        /// completed and the device is connected. A save still pending is dropped, so the defaults
+        /// put in place here are not written over the file before it is read.
         /// </summary>
         public void load(string filename)
         {
             settings.levelUnlockedList.Clear();
+            saveRequested = false;
 
             if (!loadRequested)
             {
@@ -311,7 +313,7 @@ namespace AstroTaxi
                 return;
 
             // Open a storage container.
-            StorageContainer container = device.OpenContainer(containerName);
+            using StorageContainer container = device.OpenContainer(containerName);
 
             // Get the path of the save game.
             string filename = Path.Combine(container.Path, "AstroTaxi2Settings.sav");
@@ -320,6 +322,7 @@ namespace AstroTaxi
             if (!File.Exists(filename)) // :LOAD:
             {
                 // defaultWerte laden
+                settings.levelUnlockedList.Clear();
                 initallyFillSettings();
 
                 // Dispose the container, to commit changes.
@@ -329,7 +332,7 @@ namespace AstroTaxi
             }
 
             // Open the file.
-            FileStream stream = File.Open(filename, FileMode.Open, FileAccess.Read);
+            using FileStream stream = File.Open(filename, FileMode.Open, FileAccess.Read);
             XmlSerializer serializer = new XmlSerializer(typeof(SettingsData));
 
             // Replaces the whole struct, list included. isUnlocked extends a stored list shorter
@@ -435,13 +438,13 @@ namespace AstroTaxi
                 return;
 
             // Open a storage container.
-            StorageContainer container = device.OpenContainer(containerName);
+            using StorageContainer container = device.OpenContainer(containerName);
 
             // Get the path of the save game.
             string filename = Path.Combine(container.Path, "AstroTaxi2Settings.sav");
 
             // Open the file, creating it if necessary.
-            FileStream stream = File.Open(filename, FileMode.Create);
+            using FileStream stream = File.Open(filename, FileMode.Create);
             XmlSerializer serializer = new XmlSerializer(typeof(SettingsData));
 
             // FileMode.Create truncates an existing file, so each save rewrites every field.

@@ -563,8 +563,8 @@ namespace AstroTaxi
             playEngineSound = false;
             showLandingGearHelp = false;
             // The vibration is applied before it decays, so a value set last frame is felt for at
-            // least one frame.
-            GamePad.SetVibration(controllingPlayer, gamepadVibration, gamepadVibration);
+            // least one frame. It is kept in percent; the pad takes 0 to 1.
+            GamePad.SetVibration(controllingPlayer, gamepadVibration * 0.01f, gamepadVibration * 0.01f);
 
             if (gamepadVibration > 0)
             {

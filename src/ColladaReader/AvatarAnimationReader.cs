@@ -69,9 +69,9 @@ namespace ColladaReader
                 // Make Z the up axis instead of Y.
                 for (int y = 0; y < aFrames[0].rotation.Length; y++)
                 {
-                    // Only bone 0 is adjusted, across all frames. The += adds the quaternion
-                    // components rather than composing the rotations.
-                    aFrames[0].rotation[y] += Quaternion.CreateFromYawPitchRoll(0, MathHelper.ToRadians(-90), 0);
+                    // Only bone 0 is adjusted, across all frames: its rotation is followed by the
+                    // axis change.
+                    aFrames[0].rotation[y] = Quaternion.Concatenate(aFrames[0].rotation[y], Quaternion.CreateFromYawPitchRoll(0, MathHelper.ToRadians(-90), 0));
                 }
             }
 

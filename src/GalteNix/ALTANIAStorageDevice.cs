@@ -183,10 +183,10 @@ namespace GalteNix
                 // otherwise device stays null.
                 if (initialSelectionOfStorageDevice || userWantsToSaveToDeviceAgain)
                 {
-                    storageDeviceSelected = true;
-                    // Marked before Begin so later frames poll the same pending dialog. If Begin
-                    // throws, the flag stays set while result may be null.
+                    // Marked after Begin so later frames poll the same pending dialog. If Begin
+                    // throws, the flag stays clear and a later call tries again.
                     result = Guide.BeginShowStorageDeviceSelector(null, null);
+                    storageDeviceSelected = true;
                 }
             }
             catch

@@ -14,8 +14,8 @@ namespace GalteNix
     {
         public enum SideSelector { NOT_CONNECTED, NONE, LEFT, RIGHT };
         /// <summary>
-        /// Shared by all pads and reset by activate. The first A press seen after that only clears
-        /// this flag, so an A held over from the previous screen does not confirm at once.
+        /// Shared by all pads and reset by activate. The first A press seen going down after that
+        /// only clears this flag, so an A held over from the previous screen does not confirm.
         /// </summary>
         private bool ignoreFirstButtonPress = true;
 
@@ -154,7 +154,8 @@ namespace GalteNix
             return getRightPlayer();
         }
         /// <summary>
-        /// Mirror of getLeftPlayer: the first right pad, or else the first left pad.
+        /// Mirror of getLeftPlayer: the first right pad, or else the first left pad, which
+        /// getActivePlayerNr(1) finds; it throws when no pad has a side.
         /// </summary>
         public PlayerIndex getRightPlayer()
         {
@@ -171,7 +172,7 @@ namespace GalteNix
                     }
                 }
             }
-            return getLeftPlayer();
+            return getActivePlayerNr(1);
         }
 
         public int getNrOfSelectedGamepads()
@@ -248,12 +249,13 @@ namespace GalteNix
                     }
                 }
 
-                // Unlike B and the stick, A is tested on the current state alone.
+                // Unlike B and the stick, A confirms on the current state alone; only the press
+                // that clears ignoreFirstButtonPress must be going down.
                 if (currentGamePadStateList[(int)index].Buttons.A == ButtonState.Pressed)
                 {
                     if (ignoreFirstButtonPress)
                     {
-                        ignoreFirstButtonPress = false;
+                        ignoreFirstButtonPress = previousGamePadStateList[(int)index].Buttons.A == ButtonState.Pressed;
                     }
                     else
                     {
@@ -269,8 +271,9 @@ namespace GalteNix
 
 
                         // For example, one left and one right pad gives 1 + 1 >= 2 and confirms,
-                        // provided neither side is over its limit.
-                        if (leftCounter + rightCounter >= minNrOfGamepads && rightCounter <= maxNrOfGamepadsRight && leftCounter <= maxNrOfGamepadsLeft)
+                        // provided neither side nor the total is over its limit.
+                        if (leftCounter + rightCounter >= minNrOfGamepads && rightCounter <= maxNrOfGamepadsRight && leftCounter <= maxNrOfGamepadsLeft
+                            && leftCounter + rightCounter <= maxNrOfTotalGamepads)
                         {
                             active = false;
                             return;

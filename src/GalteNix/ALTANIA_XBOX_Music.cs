@@ -65,6 +65,8 @@ namespace GalteNix
             // count.
             if (sampleMediaLibrary.Count > 0) //if it is a reinit, clear Libraries and lists
             {
+                foreach (MediaLibrary library in sampleMediaLibrary)
+                    library.Dispose();
                 sampleMediaLibrary.Clear();
                 nrOfAlbums.Clear();
                 nrOfSongs.Clear();

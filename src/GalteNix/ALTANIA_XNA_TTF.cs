@@ -66,7 +66,7 @@ namespace GalteNix
         }
         public float floatBegrenzen(float f)
         {
-            f += 0.005f;
+            f += f < 0 ? -0.005f : 0.005f;
             f = (int)(f * 100);
             f = f / 100;
             return f;

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using GalteNix;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.GamerServices;
@@ -20,6 +21,8 @@ namespace AstroTaxi.Tests
             Assert.Equal(Menu.MenuType.START_CAREER, game.Menu.getMenuType());
             Assert.True(Guide.IsTrialMode);
             Assert.True(game.Field<bool>("storageDeviceConnected"));
+            // With no save file yet, one entry per level: none past the last one.
+            Assert.False(game.Settings.isUnlocked(game.Level.getNumberOfLevels()));
         }
 
         [Fact]
@@ -245,6 +248,23 @@ namespace AstroTaxi.Tests
             second.Wait(30);
             Assert.True(second.RunScript());
             Assert.False(second.Settings.getForceFeedback());
+        }
+
+        [Fact]
+        public void UnreadableSaveFilesAreClosedAfterEachTry()
+        {
+            GameDriver game = new GameDriver(60);
+            string[] files = { Path.Combine(game.SaveFolder, "Astro Taxi 2 Settings", "AstroTaxi2Settings.sav"),
+                Path.Combine(game.SaveFolder, "Astro Taxi 2 Highscores", "AstroTaxi2Highscores.sav") };
+            foreach (string file in files)
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(file));
+                File.WriteAllText(file, "<broken");
+            }
+            int open = -1;
+            game.Wait(30).Do(() => open = Directory.GetFiles("/proc/self/fd").Count(fd => Array.IndexOf(files, new FileInfo(fd).LinkTarget) >= 0));
+            Assert.True(game.RunScript());
+            Assert.Equal(0, open);
         }
     
 

@@ -36,6 +36,21 @@ namespace AstroTaxi.Tests
                 edited.saveLevel(newLevel);
                 game.Level.saveLevelNameList(newLevel);
                 reloaded.initialize(game, game.Field<SoundFx>("soundFx"));
+
+                // A slow object keeps the fractions: 60 frames of 16 ms move it 9.6 px each way.
+                Movable movable = new Movable();
+                movable.Initialize(game, new AssetNames().getFirstMovableName());
+                movable.setSpeed(new Vector2(-0.01f, 0.01f));
+                for (int i = 0; i < 60; i++)
+                {
+                    movable.Update(new GameTime(TimeSpan.Zero, TimeSpan.FromMilliseconds(16)));
+                }
+                Assert.InRange(movable.getPosition().X, 290.3f, 290.5f);
+                Assert.InRange(movable.getPosition().Y, 309.5f, 309.7f);
+
+                // A level number past the list starts the first level.
+                game.Level.changeLevelTo(game.Level.getNumberOfLevels(), new GameTime());
+                Assert.Equal(0, game.Level.getActiveLevel());
             });
             try
             {

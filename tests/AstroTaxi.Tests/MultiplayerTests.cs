@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using GalteNix;
 using Microsoft.Xna.Framework.GamerServices;
 using Xunit;
 
@@ -97,6 +99,12 @@ namespace AstroTaxi.Tests
                     Assert.Equal(1, game.Menu.multiplayerMenu.nrOfDuelLevels);
                     Assert.Equal("Player 1", game.Duel.multiplayer_PlayerData1.playerName);
                     Assert.Equal(Microsoft.Xna.Framework.PlayerIndex.Two, game.Duel.multiplayer_PlayerData2.playerIndex);
+                    // One player's money and the other's passengers do not end the level.
+                    LevelAssets assets = game.Duel.getLevelList()[game.Duel.getActiveLevel()];
+                    game.Duel.multiplayer_PlayerData1.taxi.addMoney(assets.getMoneyLimit() * 1000);
+                    game.Duel.multiplayer_PlayerData2.drivenCustomers = assets.getCustomerLimit();
+                    Assert.False(game.Duel.isLevelGoalFulfilled());
+                    game.Duel.multiplayer_PlayerData2.drivenCustomers = 0;
                 })
                 .Wait(160);
             CrashAllLifes(game, () => game.Duel.multiplayer_PlayerData1.taxi, 0);
@@ -110,6 +118,16 @@ namespace AstroTaxi.Tests
             Assert.False(game.Duel.isActive());
             Assert.Equal(1, game.Duel.multiplayer_PlayerData1.levelsWon);
             Assert.Equal(Menu.MenuType.START_CAREER, game.Menu.getMenuType());
+        }
+
+        [Fact]
+        public void SideLookupsFallBackToTheOtherSideAndThrowWhenNoPadHasOne()
+        {
+            ALTANIA_ControllerSelector selector = new ALTANIA_ControllerSelector();
+            selector.sideSelectorList = new List<ALTANIA_ControllerSelector.SideSelector>(new ALTANIA_ControllerSelector.SideSelector[4]);
+            Assert.Throws<Exception>(() => selector.getLeftPlayer());
+            selector.sideSelectorList[2] = ALTANIA_ControllerSelector.SideSelector.LEFT;
+            Assert.Equal(Microsoft.Xna.Framework.PlayerIndex.Three, selector.getRightPlayer());
         }
 
         [Fact]

@@ -205,9 +205,11 @@ namespace AstroTaxi.Tests
             Assert.Equal(Vector3.Zero, animation.Frames[70].translation[2]);
             Assert.Equal(Quaternion.Identity, animation.Frames[70].rotation[2]);
             Assert.Equal(Quaternion.CreateFromRotationMatrix(matrix), animation.Frames[1].rotation[2]);
-            // Only bone 0 gets the up-axis quaternion added to every frame.
-            Quaternion adjusted = Quaternion.CreateFromRotationMatrix(matrix) + Quaternion.CreateFromYawPitchRoll(0, MathHelper.ToRadians(-90), 0);
-            Assert.Equal(adjusted, animation.Frames[0].rotation[2]);
+            // Only bone 0 is turned so Z is up: its rotation, then -90 degrees about X.
+            Quaternion adjusted = animation.Frames[0].rotation[2];
+            Vector3 turned = Vector3.Transform(Vector3.UnitX, Matrix.CreateRotationZ(0.5f) * Matrix.CreateRotationX(MathHelper.ToRadians(-90)));
+            Assert.Equal(1f, adjusted.Length(), 4);
+            Assert.True(Vector3.Distance(turned, Vector3.Transform(Vector3.UnitX, adjusted)) < 1e-4f);
         }
 
         [Fact]
