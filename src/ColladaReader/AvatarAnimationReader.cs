@@ -77,8 +77,7 @@ namespace ColladaReader
 
             // The frame count is passed along with the per-bone arrays, whose lengths all equal it
             // when data was read.
-            AvatarColladaAnimation cAnimation = new AvatarColladaAnimation(aFrames, iFrames);
-            return cAnimation;
+            return new AvatarColladaAnimation(aFrames, iFrames);
         }
     }
 }
