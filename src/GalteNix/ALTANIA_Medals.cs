@@ -343,8 +343,8 @@ namespace GalteNix
                 }
 
 
-                // Reach Level 20 is tested as activeLevel >= 19, and Level 30 as >= 29, which
-                // suggests the active level is counted from 0.
+                // The active level is counted from 0, so Reach Level 20 is tested as
+                // activeLevel >= 19, and Level 30 as >= 29.
                 if (!medal_List[4].earned && (activeLevel >= 19))
                 {
                     newMedalEarned(4, gameTime);

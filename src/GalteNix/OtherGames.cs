@@ -255,10 +255,9 @@ namespace GalteNix
             // Sets white explicitly, since the previous call could have left the writer set to
             // textColor.
             textWriter.setColor(Color.White);
-            // This call passes an extra argument of 1, which the other calls don't. It likely
-            // selects the second font, the controller sprite font added in Initialize, so the ")"
+            // The second font is the controller sprite font added in Initialize, so the ")"
             // character is shown as a button icon rather than as text.
-            textWriter.WriteText(520, 505, 0.4f, ")", spriteBatch, 1);
+            textWriter.WriteText(520, 505, 0.4f, ")", spriteBatch, ALTANIA_XNA_TTF.Values.Right);
             textWriter.WriteText(625, 505, 1f, "Back To Main Menu", spriteBatch);
         }
     }
