@@ -1155,7 +1155,7 @@ namespace AstroTaxi
             int timeRemaining = levelList[activeLevel].getTimeRemaining() / 1000;
             int customerLimit = levelList[activeLevel].getCustomerLimit();
 
-            float tExplicit = textWriter.floatBegrenzen(taxi.getMoneyThisShift() * 0.001f);
+            float moneyThisShiftImproved = textWriter.floatBegrenzen(taxi.getMoneyThisShift() * 0.001f);
 
             int nowLimit = 0;
 
@@ -1176,19 +1176,19 @@ namespace AstroTaxi
             // Shift
             textWriter.setColor(Color.LightGreen);
             if (playerName.Equals("+++Singleplayer+++") == false)
-                textWriter.plainDraw(93, 81, hud_top_textSize, playerName, spriteBatch, 0);
-            textWriter.plainDraw(93, 51, hud_top_textSize, "Level " + (activeLevel + 1), spriteBatch, 0);
+                textWriter.plainDraw(93, 81, hud_top_textSize, playerName, spriteBatch, (int)levelFontNumbers.Standard);
+            textWriter.plainDraw(93, 51, hud_top_textSize, "Level " + (activeLevel + 1), spriteBatch, (int)levelFontNumbers.Standard);
             if (moneyLimit > 0)
             {
-                if (tExplicit < moneyLimit)
+                if (moneyThisShiftImproved < moneyLimit)
                 {
                     textWriter.setColor(Color.LightPink);
-                    textWriter.WriteText(limitPositionX[nowLimit], limitPositionY[nowLimit], hud_top_textSize, "Money: ", tExplicit, " / ", moneyLimit, spriteBatch, 0);
+                    textWriter.WriteText(limitPositionX[nowLimit], limitPositionY[nowLimit], hud_top_textSize, "Money: ", moneyThisShiftImproved, " / ", moneyLimit, spriteBatch, (int)levelFontNumbers.Standard);
                 }
                 else
                 {
                     textWriter.setColor(Color.LightGreen);
-                    textWriter.WriteText(limitPositionX[nowLimit], limitPositionY[nowLimit], hud_top_textSize, "Money: ", tExplicit, " / ", moneyLimit, spriteBatch, 0);
+                    textWriter.WriteText(limitPositionX[nowLimit], limitPositionY[nowLimit], hud_top_textSize, "Money: ", moneyThisShiftImproved, " / ", moneyLimit, spriteBatch, (int)levelFontNumbers.Standard);
                 }
                 nowLimit++;
             }
@@ -1197,12 +1197,12 @@ namespace AstroTaxi
                 if (drivenCustomers < customerLimit)
                 {
                     textWriter.setColor(Color.LightPink);
-                    textWriter.WriteText(limitPositionX[nowLimit], limitPositionY[nowLimit], hud_top_textSize, "Passengers: ", (float)drivenCustomers, " / ", customerLimit, spriteBatch, 0);
+                    textWriter.WriteText(limitPositionX[nowLimit], limitPositionY[nowLimit], hud_top_textSize, "Passengers: ", drivenCustomers, " / ", customerLimit, spriteBatch, (int)levelFontNumbers.Standard);
                 }
                 else
                 {
                     textWriter.setColor(Color.LightGreen);
-                    textWriter.WriteText(limitPositionX[nowLimit], limitPositionY[nowLimit], hud_top_textSize, "Passengers: ", (float)drivenCustomers, " / ", customerLimit, spriteBatch, 0);
+                    textWriter.WriteText(limitPositionX[nowLimit], limitPositionY[nowLimit], hud_top_textSize, "Passengers: ", drivenCustomers, " / ", customerLimit, spriteBatch, (int)levelFontNumbers.Standard);
                 }
                 nowLimit++;
             }
@@ -1218,16 +1218,16 @@ namespace AstroTaxi
 
 
                 textWriter.setColor(Color.LightPink);
-                textWriter.WriteText(400, 140, 1.4f, "Game over", spriteBatch, 1);
-                textWriter.WriteText(400, 200, 0.8f, "Congratulations - You have", spriteBatch, 1);
-                textWriter.WriteText(400, 250, 0.8f, "played through all levels", spriteBatch, 1);
-                textWriter.WriteText(400, 300, 0.8f, "Nobody ever thought this could happen", spriteBatch, 1);
-                textWriter.WriteText(400, 350, 0.8f, "Maybe you should do something more meaningful now", spriteBatch, 1);
-                textWriter.WriteText(400, 400, 0.8f, "For example play again and beat your highscore ;)", spriteBatch, 1);
-                textWriter.WriteText(400, 530, 1.2f, "Press      to continue", spriteBatch, 1);
+                textWriter.WriteText(400, 140, 1.4f, "Game over", spriteBatch, (int)levelFontNumbers.Big);
+                textWriter.WriteText(400, 200, 0.8f, "Congratulations - You have", spriteBatch, (int)levelFontNumbers.Big);
+                textWriter.WriteText(400, 250, 0.8f, "played through all levels", spriteBatch, (int)levelFontNumbers.Big);
+                textWriter.WriteText(400, 300, 0.8f, "Nobody ever thought this could happen", spriteBatch, (int)levelFontNumbers.Big);
+                textWriter.WriteText(400, 350, 0.8f, "Maybe you should do something more meaningful now", spriteBatch, (int)levelFontNumbers.Big);
+                textWriter.WriteText(400, 400, 0.8f, "For example play again and beat your highscore ;)", spriteBatch, (int)levelFontNumbers.Big);
+                textWriter.WriteText(400, 530, 1.2f, "Press      to continue", spriteBatch, (int)levelFontNumbers.Big);
 
                 textWriter.setColor(Color.White);
-                textWriter.WriteText(345, 530, 0.75f, "%", spriteBatch, 2);
+                textWriter.WriteText(345, 530, 0.75f, "%", spriteBatch, (int)levelFontNumbers.XboxController);
             }
             else
             {
@@ -1239,24 +1239,24 @@ namespace AstroTaxi
 
 
                     textWriter.setColor(Color.LightPink);
-                    textWriter.WriteText(400, 220, 1.4f, "Game Over", spriteBatch, 1);
+                    textWriter.WriteText(400, 220, 1.4f, "Game Over", spriteBatch, (int)levelFontNumbers.Big);
 
                     if (isPlayingWithKeyboard == false)
                     {
-                        textWriter.WriteText(400, 400, 1.2f, "Press      to Continue", spriteBatch, 1);
+                        textWriter.WriteText(400, 400, 1.2f, "Press      to Continue", spriteBatch, (int)levelFontNumbers.Big);
                         textWriter.setColor(Color.White);
-                        textWriter.WriteText(345, 400, 0.75f, "%", spriteBatch, 2);
+                        textWriter.WriteText(345, 400, 0.75f, "%", spriteBatch, (int)levelFontNumbers.XboxController);
                     }
                     else
                     {
-                        textWriter.WriteText(400, 400, 1.0f, "Press ESCAPE to Continue", spriteBatch, 1);
+                        textWriter.WriteText(400, 400, 1.0f, "Press ESCAPE to Continue", spriteBatch, (int)levelFontNumbers.Big);
                     }
 
                     gameOver = true;
 
                     if (timeRemaining > 0)
                     {
-                        textWriter.WriteText(400, 300, 0.9f, "You wrecked all your Cabs", spriteBatch, 1);
+                        textWriter.WriteText(400, 300, 0.9f, "You wrecked all your Cabs", spriteBatch, (int)levelFontNumbers.Big);
                     }
                 }
 
@@ -1267,17 +1267,17 @@ namespace AstroTaxi
                         textWriter.setColor(Color.LightPink);
                     else
                         textWriter.setColor(Color.LightGreen);
-                    textWriter.WriteText(650, 65, hud_top_textSize, "Time: ", (float)timeRemaining, spriteBatch, 0);
+                    textWriter.WriteText(650, 65, hud_top_textSize, "Time: ", timeRemaining, spriteBatch, (int)levelFontNumbers.Standard);
                 }
                 else
                 {
                     textWriter.setColor(Color.LightPink);
-                    textWriter.WriteText(650, 65, hud_top_textSize, "Time: ", 0f, spriteBatch, 0);
+                    textWriter.WriteText(650, 65, hud_top_textSize, "Time: ", 0f, spriteBatch, (int)levelFontNumbers.Standard);
 
-                    if (tExplicit < moneyLimit || drivenCustomers < customerLimit)
+                    if (moneyThisShiftImproved < moneyLimit || drivenCustomers < customerLimit)
                     {
 
-                        textWriter.WriteText(400, 300, 1.25f, "You are out of Time", spriteBatch, 1);
+                        textWriter.WriteText(400, 300, 1.25f, "You are out of Time", spriteBatch, (int)levelFontNumbers.Big);
                         taxi.setGameOver();
                         gameOver = true;
                     }
@@ -1288,21 +1288,21 @@ namespace AstroTaxi
                         spriteBatch.End();
 
                         textWriter.setColor(Color.White);
-                        textWriter.WriteText(405, 300, "You were successful", spriteBatch, 1);
-                        textWriter.WriteText(400, 200, "Your Shift is over", spriteBatch, 1);
+                        textWriter.WriteText(405, 300, "You were successful", spriteBatch, (int)levelFontNumbers.Big);
+                        textWriter.WriteText(400, 200, "Your Shift is over", spriteBatch, (int)levelFontNumbers.Big);
 
                         if (isPlayingWithKeyboard == false)
                         {
-                            textWriter.WriteText(250, 400, "Press ", spriteBatch, 1);
+                            textWriter.WriteText(250, 400, "Press ", spriteBatch, (int)levelFontNumbers.Big);
                             textWriter.setColor(Color.White);
-                            textWriter.WriteText(308, 400, 0.5f, "'", spriteBatch, 2);
+                            textWriter.WriteText(308, 400, 0.5f, "'", spriteBatch, (int)levelFontNumbers.XboxController);
                             textWriter.setColor(Color.White);
                         }
                         else
                         {
-                            textWriter.WriteText(250, 400, "Press ENTER", spriteBatch, 1);
+                            textWriter.WriteText(250, 400, "Press ENTER", spriteBatch, (int)levelFontNumbers.Big);
                         }
-                        textWriter.WriteText(455, 400, " for the next Level", spriteBatch, 1);
+                        textWriter.WriteText(455, 400, " for the next Level", spriteBatch, (int)levelFontNumbers.Big);
 
 
                         levelFinished = true;
@@ -1324,9 +1324,9 @@ namespace AstroTaxi
         {
             int moneyLimit = levelList[activeLevel].getMoneyLimit();
             int customerLimit = levelList[activeLevel].getCustomerLimit();
-            float tExplicit = textWriter.floatBegrenzen(taxi.getMoneyThisShift() * 0.001f);
+            float moneyThisShiftImproved = textWriter.floatBegrenzen(taxi.getMoneyThisShift() * 0.001f);
 
-            if (moneyLimit <= tExplicit && customerLimit <= drivenCustomers)
+            if (moneyLimit <= moneyThisShiftImproved && customerLimit <= drivenCustomers)
                 return true;
             else
                 return false;
@@ -1337,7 +1337,7 @@ namespace AstroTaxi
             taxi.DrawHudInformation(spriteBatch);
 
             textWriter.setColor(Color.Black);
-            textWriter.WriteText(405, 525, 1.3f, "Landing Speed", spriteBatch, 0);
+            textWriter.WriteText(405, 525, 1.3f, "Landing Speed", spriteBatch, (int)levelFontNumbers.Standard);
             textWriter.setColor(Color.LightGreen);
         }
 
@@ -1355,15 +1355,15 @@ namespace AstroTaxi
                 spriteBatch.End();
 
                 textWriter.setColor(Color.White);
-                textWriter.WriteText(400, 200, 1.2f, "Loading Level " + (activeLevel + 1), spriteBatch, 0);
+                textWriter.WriteText(400, 200, 1.2f, "Loading Level " + (activeLevel + 1), spriteBatch, (int)levelFontNumbers.Standard);
 
                 if (playerName.Equals("+++Singleplayer+++") == false)
-                    textWriter.WriteText(400, 300, 1f, "Get ready " + playerName, spriteBatch, 1);
+                    textWriter.WriteText(400, 300, 1f, "Get ready " + playerName, spriteBatch, (int)levelFontNumbers.Big);
                 else if (nrOfPlayedLevels > 1) // if more levelns, write highscore
                 {
                     string tText = String.Format("{0:0.00$}", taxi.getMoneyComplete() * 0.001f);
-                    textWriter.plainDraw(295, 300, 1f, "Earnings: " + tText, spriteBatch, 1);
-                    textWriter.plainDraw(295, 350, 1f, "Passengers: " + totalDrivenCustomers, spriteBatch, 1);
+                    textWriter.plainDraw(295, 300, 1f, "Earnings: " + tText, spriteBatch, (int)levelFontNumbers.Big);
+                    textWriter.plainDraw(295, 350, 1f, "Passengers: " + totalDrivenCustomers, spriteBatch, (int)levelFontNumbers.Big);
                 }
 
                 return;
@@ -1399,11 +1399,11 @@ namespace AstroTaxi
                 textWriter.setColor(Color.Yellow);
                 if (isPlayingWithKeyboard == false)
                 {
-                    textWriter.WriteText(420, 90, 1.2f, "Press LEFT STICK UP to take off", spriteBatch, 0);
+                    textWriter.WriteText(420, 90, 1.2f, "Press LEFT STICK UP to take off", spriteBatch, (int)levelFontNumbers.Standard);
                 }
                 else
                 {
-                    textWriter.WriteText(420, 90, 1.2f, "Press UP to take off", spriteBatch, 0);
+                    textWriter.WriteText(420, 90, 1.2f, "Press UP to take off", spriteBatch, (int)levelFontNumbers.Standard);
                 }
             }
 
@@ -1416,15 +1416,15 @@ namespace AstroTaxi
                         textWriter.setColor(Color.Yellow);
                         if (isPlayingWithKeyboard == false)
                         {
-                            textWriter.WriteText(420, 120, 1.2f, "Press      to switch landing gear", spriteBatch, 0);
-                            textWriter.WriteText(420, 150, 1.2f, "You cannot fly left or right with lowered landing gear", spriteBatch, 0);
+                            textWriter.WriteText(420, 120, 1.2f, "Press      to switch landing gear", spriteBatch, (int)levelFontNumbers.Standard);
+                            textWriter.WriteText(420, 150, 1.2f, "You cannot fly left or right with lowered landing gear", spriteBatch, (int)levelFontNumbers.Standard);
                             textWriter.setColor(Color.White);
-                            textWriter.WriteText(338, 120, 0.4f, ")", spriteBatch, 2);
+                            textWriter.WriteText(338, 120, 0.4f, ")", spriteBatch, (int)levelFontNumbers.XboxController);
                         }
                         else
                         {
-                            textWriter.WriteText(420, 120, 1.2f, "Press SPACE to switch landing gear", spriteBatch, 0);
-                            textWriter.WriteText(420, 150, 1.2f, "You cannot fly left or right with lowered landing gear", spriteBatch, 0);
+                            textWriter.WriteText(420, 120, 1.2f, "Press SPACE to switch landing gear", spriteBatch, (int)levelFontNumbers.Standard);
+                            textWriter.WriteText(420, 150, 1.2f, "You cannot fly left or right with lowered landing gear", spriteBatch, (int)levelFontNumbers.Standard);
                         }
                     }
                 }
@@ -1438,18 +1438,18 @@ namespace AstroTaxi
                     case 0:
                         break;
                     case 1:// to safe land you have to lower landing gear and land on plain ground
-                        textWriter.WriteText(400, 120, 1.2f, "To land safely you must lower landing gear", spriteBatch, 0);
-                        textWriter.WriteText(400, 150, 1.2f, "and land on plain ground", spriteBatch, 0);
+                        textWriter.WriteText(400, 120, 1.2f, "To land safely you must lower landing gear", spriteBatch, (int)levelFontNumbers.Standard);
+                        textWriter.WriteText(400, 150, 1.2f, "and land on plain ground", spriteBatch, (int)levelFontNumbers.Standard);
                         break;
                     case 2:// to safe land you have to lower landing gear and land on plain ground
-                        textWriter.WriteText(400, 120, 1.2f, "To land safely you must lower landing gear", spriteBatch, 0);
-                        textWriter.WriteText(400, 150, 1.2f, "and land on plain ground", spriteBatch, 0);
+                        textWriter.WriteText(400, 120, 1.2f, "To land safely you must lower landing gear", spriteBatch, (int)levelFontNumbers.Standard);
+                        textWriter.WriteText(400, 150, 1.2f, "and land on plain ground", spriteBatch, (int)levelFontNumbers.Standard);
                         break;
                     case 4:// too hard impact
-                        textWriter.WriteText(400, 180, 1.5f, "You landed too hard", spriteBatch, 0);
+                        textWriter.WriteText(400, 180, 1.5f, "You landed too hard", spriteBatch, (int)levelFontNumbers.Standard);
                         break;
                     case 5:// nothing wrong, but landing gear wasnt activated
-                        textWriter.WriteText(400, 210, 1.2f, "You have not lowered landing gear", spriteBatch, 0);
+                        textWriter.WriteText(400, 210, 1.2f, "You have not lowered landing gear", spriteBatch, (int)levelFontNumbers.Standard);
                         break;
                 }
             }
@@ -1458,11 +1458,11 @@ namespace AstroTaxi
             // If in debug mode, draw system information debug info
             if (debugMode == true)
             {
-                textWriter.WriteText(125, 150, "FPS: ", (float)(1000 / gameTime.ElapsedGameTime.TotalMilliseconds), spriteBatch, 0);
-                textWriter.WriteText(125, 200, "NrOfCustomers = ", customerList.Count, spriteBatch, 0);
-                textWriter.WriteText(125, 250, "NrOfPlatforms = ", levelList[activeLevel].getPlatformList().Count, spriteBatch, 0);
-                textWriter.WriteText(125, 300, "TotalDriven = ", totalDrivenCustomers, spriteBatch, 0);
-                textWriter.WriteText(125, 350, "Gravity = ", levelList[activeLevel].getGravity(), spriteBatch, 0);
+                textWriter.WriteText(125, 150, "FPS: ", (float)(1000 / gameTime.ElapsedGameTime.TotalMilliseconds), spriteBatch, (int)levelFontNumbers.Standard);
+                textWriter.WriteText(125, 200, "NrOfCustomers = ", customerList.Count, spriteBatch, (int)levelFontNumbers.Standard);
+                textWriter.WriteText(125, 250, "NrOfPlatforms = ", levelList[activeLevel].getPlatformList().Count, spriteBatch, (int)levelFontNumbers.Standard);
+                textWriter.WriteText(125, 300, "TotalDriven = ", totalDrivenCustomers, spriteBatch, (int)levelFontNumbers.Standard);
+                textWriter.WriteText(125, 350, "Gravity = ", levelList[activeLevel].getGravity(), spriteBatch, (int)levelFontNumbers.Standard);
             }
 
             if (earnedANewTaxi == true)
@@ -1472,7 +1472,7 @@ namespace AstroTaxi
                 if (newTaxiEarnedTime + 3000 > gameTime.TotalGameTime.TotalMilliseconds)
                 {
                     textWriter.setColor(Color.Yellow);
-                    textWriter.WriteText(400, 95, 1.2f, "You have earned a new taxi ", spriteBatch, 0);
+                    textWriter.WriteText(400, 95, 1.2f, "You have earned a new taxi ", spriteBatch, (int)levelFontNumbers.Standard);
                 }
                 else
                 {
@@ -1497,21 +1497,21 @@ namespace AstroTaxi
                         spriteBatch.Draw(backgroundWrecked, backgroundWreckedPos, Color.White);
                         spriteBatch.End();
 
-                        textWriter.WriteText((int)backgroundWreckedPos.X + 148, (int)backgroundWreckedPos.Y + 25, 1.5f, "Press      to continue", spriteBatch, 0);
-                        textWriter.WriteText((int)backgroundWreckedPos.X + 110, (int)backgroundWreckedPos.Y + 25, 0.4f, "(", spriteBatch, 2);
+                        textWriter.WriteText((int)backgroundWreckedPos.X + 148, (int)backgroundWreckedPos.Y + 25, 1.5f, "Press      to continue", spriteBatch, (int)levelFontNumbers.Standard);
+                        textWriter.WriteText((int)backgroundWreckedPos.X + 110, (int)backgroundWreckedPos.Y + 25, 0.4f, "(", spriteBatch, (int)levelFontNumbers.XboxController);
                     }
                     else
                     {
-                        textWriter.WriteText(205, 200, 1.5f, "Press ENTER to continue", spriteBatch, 0);
+                        textWriter.WriteText(205, 200, 1.5f, "Press ENTER to continue", spriteBatch, (int)levelFontNumbers.Standard);
                     }
                 }
             }
             if (isLevelGoalFulfilled() == true && gameOver == false)
             {
                 textWriter.setColor(Color.Yellow);
-                textWriter.WriteText(400, 115, 1.25f, "Press      to complete level", spriteBatch, 0);
+                textWriter.WriteText(400, 115, 1.25f, "Press      to complete level", spriteBatch, (int)levelFontNumbers.Standard);
                 textWriter.setColor(Color.White);
-                textWriter.WriteText(339, 115, 0.35f, "'", spriteBatch, 2);
+                textWriter.WriteText(339, 115, 0.35f, "'", spriteBatch, (int)levelFontNumbers.XboxController);
             }
         }
     }

@@ -324,7 +324,7 @@ namespace AstroTaxi
                 {
                     platformList.Add(new Platform());
                     platformList[platformList.Count - 1].Initialize(myGame,inputStringList[i + 1]);
-                    platformList[platformList.Count - 1].setPosition((short)Convert.ToInt16(inputStringList[i + 2]), (short)Convert.ToInt16(inputStringList[i + 3]));
+                    platformList[platformList.Count - 1].setPosition(Convert.ToInt16(inputStringList[i + 2]), Convert.ToInt16(inputStringList[i + 3]));
                     // The platform number is its index in platformList, so the order of PLATFORM
                     // records in the file fixes the numbering.
                     platformList[platformList.Count - 1].setPlatformNr(platformList.Count - 1);
@@ -334,28 +334,28 @@ namespace AstroTaxi
                 {
                     obstacleList.Add(new Obstacle());
                     obstacleList[obstacleList.Count - 1].Initialize(myGame, inputStringList[i + 1]);
-                    obstacleList[obstacleList.Count - 1].setPosition((short)Convert.ToInt16(inputStringList[i + 2]), (short)Convert.ToInt16(inputStringList[i + 3]));
+                    obstacleList[obstacleList.Count - 1].setPosition(Convert.ToInt16(inputStringList[i + 2]), Convert.ToInt16(inputStringList[i + 3]));
                 }
 
                 if (inputStringList[i].Equals("BORDER"))
                 {
                     borderList.Add(new Border());
                     borderList[borderList.Count - 1].Initialize(myGame, inputStringList[i + 1]);
-                    borderList[borderList.Count - 1].setPosition((short)Convert.ToInt16(inputStringList[i + 2]), (short)Convert.ToInt16(inputStringList[i + 3]));
+                    borderList[borderList.Count - 1].setPosition(Convert.ToInt16(inputStringList[i + 2]), Convert.ToInt16(inputStringList[i + 3]));
                 }
 
                 if (inputStringList[i].Equals("MOVABLE"))
                 {
                     movableList.Add(new Movable());
                     movableList[movableList.Count - 1].Initialize(myGame, inputStringList[i + 1]);
-                    movableList[movableList.Count - 1].setPosition((short)Convert.ToInt16(inputStringList[i + 2]), (short)Convert.ToInt16(inputStringList[i + 3]));
+                    movableList[movableList.Count - 1].setPosition(Convert.ToInt16(inputStringList[i + 2]), Convert.ToInt16(inputStringList[i + 3]));
                 }
 
                 if (inputStringList[i].Equals("NON-COLLIDABLE"))
                 {
                     nonCollidableList.Add(new NonCollidable());
                     nonCollidableList[nonCollidableList.Count - 1].Initialize(myGame, inputStringList[i + 1]);
-                    nonCollidableList[nonCollidableList.Count - 1].setPosition((short)Convert.ToInt16(inputStringList[i + 2]), (short)Convert.ToInt16(inputStringList[i + 3]));
+                    nonCollidableList[nonCollidableList.Count - 1].setPosition(Convert.ToInt16(inputStringList[i + 2]), Convert.ToInt16(inputStringList[i + 3]));
                 }
 
                 // HUD records are written first by saveLevel but may appear anywhere; several HUD
@@ -372,7 +372,7 @@ namespace AstroTaxi
                     {
                         hud.Initialize(myGame, "graphics/hud_multi");
                     }
-                    hud.setPosition((short)Convert.ToInt16(inputStringList[i + 2]), (short)Convert.ToInt16(inputStringList[i + 3]));
+                    hud.setPosition(Convert.ToInt16(inputStringList[i + 2]), Convert.ToInt16(inputStringList[i + 3]));
                 }
             }
         }

@@ -1556,7 +1556,7 @@ namespace AstroTaxi
 
 
 
-                        if ((int)activeOptionMenuOption == 0)
+                        if (activeOptionMenuOption == OptionMenuOptions.FORCE_FEEDBACK)
                         {
                             textWriter.setColor(menuColorActive);
                         }

@@ -1509,7 +1509,7 @@ namespace AstroTaxi
 
 
             textWriter.setColor(Color.LightGreen);
-            textWriter.WriteText(120, 65, hud_top_textSize, "Level ", (float)(activeLevel + 1), spriteBatch, (int)levelFontNumbers.Standard);
+            textWriter.WriteText(120, 65, hud_top_textSize, "Level ", (activeLevel + 1), spriteBatch, (int)levelFontNumbers.Standard);
             textWriter.WriteText(195, 65, hud_top_textSize, multiplayer_PlayerData1.playerName, spriteBatch, (int)levelFontNumbers.Standard);
             textWriter.WriteText(195, 85, hud_top_textSize, multiplayer_PlayerData2.playerName, spriteBatch, (int)levelFontNumbers.Standard);
            
@@ -1821,8 +1821,8 @@ namespace AstroTaxi
             
 
             textWriter.setColor(Color.Black);
-            textWriter.WriteText(220, 525, 1.0f, "Speed", spriteBatch, 0);
-            textWriter.WriteText(595, 525, 1.0f, "Speed", spriteBatch, 0);
+            textWriter.WriteText(220, 525, 1.0f, "Speed", spriteBatch, (int)levelFontNumbers.Standard);
+            textWriter.WriteText(595, 525, 1.0f, "Speed", spriteBatch, (int)levelFontNumbers.Standard);
             textWriter.setColor(Color.LightGreen);
         }
         #region draw

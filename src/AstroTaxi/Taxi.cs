@@ -147,7 +147,7 @@ namespace AstroTaxi
             textWriter.Initialize(myGame, "Font1");
 
             // This font is added after the one given to Initialize.
-            textWriter.addFont("xboxControllerSpriteFont");     // 2
+            textWriter.addFont("xboxControllerSpriteFont");     // 1
 
             landingGearUp = standardLandingGearUpThisLevel;
             // In multiplayer, each taxi gets its own SoundFx instance instead of using the shared
@@ -1107,9 +1107,9 @@ namespace AstroTaxi
             {
                 textWriter.setColor(Color.Black);
                 if (multiplayerLeftRight)
-                    textWriter.WriteText(130, 525, 1.0f, " x " + lifes, spriteBatch, 0);
+                    textWriter.WriteText(130, 525, 1.0f, " x " + lifes, spriteBatch, (int)taxiFontNumbers.Standard);
                 else
-                    textWriter.WriteText(480, 525, 1.0f, " x " + lifes, spriteBatch, 0);
+                    textWriter.WriteText(480, 525, 1.0f, " x " + lifes, spriteBatch, (int)taxiFontNumbers.Standard);
             }
 
 
@@ -1117,13 +1117,13 @@ namespace AstroTaxi
             {
                 textWriter.setColor(Color.White);
                 // goal is zero-based, so it is shown plus one.
-                textWriter.WriteText((int)position.X, (int)position.Y - 30, 1.1f, "Platform (", goal + 1, ") Please", spriteBatch, 0);
+                textWriter.WriteText((int)position.X, (int)position.Y - 30, 1.1f, "Platform (", goal + 1, ") Please", spriteBatch, (int)taxiFontNumbers.Standard);
             }
 
 
             if (debugMode)
             {
-                textWriter.WriteText((int)position.X, (int)position.Y - 50, "Customer (", customerInTaxi, ")", spriteBatch, 0);
+                textWriter.WriteText((int)position.X, (int)position.Y - 50, "Customer (", customerInTaxi, ")", spriteBatch, (int)taxiFontNumbers.Standard);
             }
 
 
@@ -1133,15 +1133,15 @@ namespace AstroTaxi
             {
                 // Money is stored in thousandths: 12500 prints as 12.50$.
                 string tempString = string.Format("{0:0.00$}", moneyEarnedInLifetime * 0.001f);
-                textWriter.plainDraw(535, 510, 1.2f, "Career: " + tempString, spriteBatch, 0);
+                textWriter.plainDraw(535, 510, 1.2f, "Career: " + tempString, spriteBatch, (int)taxiFontNumbers.Standard);
             }
             else
             {
                 string tempString = string.Format("{0:0.00}", moneyEarnedInLifetime * 0.001f);
                 if (multiplayerLeftRight)
-                    textWriter.plainDraw(295, 512, 1.0f, "$ " + tempString, spriteBatch, 0);
+                    textWriter.plainDraw(295, 512, 1.0f, "$ " + tempString, spriteBatch, (int)taxiFontNumbers.Standard);
                 else
-                    textWriter.plainDraw(665, 512, 1.0f, "$ " + tempString, spriteBatch, 0);
+                    textWriter.plainDraw(665, 512, 1.0f, "$ " + tempString, spriteBatch, (int)taxiFontNumbers.Standard);
             }
 
             textWriter.setColor(Color.LightGreen);
@@ -1150,7 +1150,7 @@ namespace AstroTaxi
 
             if (debugMode)
             {
-                textWriter.WriteText(325, 150, "Taxi-Gravity = ", gravity, spriteBatch, 0);
+                textWriter.WriteText(325, 150, "Taxi-Gravity = ", gravity, spriteBatch, (int)taxiFontNumbers.Standard);
             }
         }
         

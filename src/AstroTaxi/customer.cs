@@ -113,7 +113,7 @@ namespace AstroTaxi
             // The rectangle is built from the position before the test position is set below;
             // setPosition later moves it to the real spot, but its width and height come from the
             // chosen texture.
-            collisionRectangle = new Rectangle((int)position.X, (int)position.Y, (int)texture.Width, (int)texture.Height);
+            collisionRectangle = new Rectangle((int)position.X, (int)position.Y, texture.Width, texture.Height);
 
             fareLightList = new List<Texture2D>();
             fareLightList.Add(myGame.Content.Load<Texture2D>("graphics/fareLightGreen"));
