@@ -1807,7 +1807,7 @@ namespace AstroTaxi
             {
                 jumpX = activeChooseLevelNr - 4;
             }
-            int b = -1;
+            int row = -1;
 
             if (jumpX + chooseLevelMenuPosition.Count > settings.getNrOfLevels())
             {
@@ -1820,7 +1820,7 @@ namespace AstroTaxi
 
             for (int i = jumpX; i < jumpX + chooseLevelMenuPosition.Count; i++)
             {
-                b++;
+                row++;
                 textWriter.setColor(menuTextColor);
                 // The pointer shifts left to x 80 on a locked level so it clears the wider
                 // "(locked)" text.
@@ -1837,7 +1837,7 @@ namespace AstroTaxi
                     {
                         pointerPosition.X = 80;
                     }
-                    pointerPosition.Y = chooseLevelMenuPosition[b] - pointerTexture.Height / 2;
+                    pointerPosition.Y = chooseLevelMenuPosition[row] - pointerTexture.Height / 2;
                     spriteBatch.Draw(pointerTexture, pointerPosition, Color.AliceBlue);
 
                     // The preview is read at index i + 1, so levelPreviewList must hold at least
@@ -1851,12 +1851,12 @@ namespace AstroTaxi
                 {
                     if (settings.isUnlocked(i))
                     {
-                        textWriter.WriteText(viewPortCenterX - 110, chooseLevelMenuPosition[b], 0.8f, "Level " + (i + 1), spriteBatch, ALTANIA_XNA_TTF.Values.Middle);
+                        textWriter.WriteText(viewPortCenterX - 110, chooseLevelMenuPosition[row], 0.8f, "Level " + (i + 1), spriteBatch, ALTANIA_XNA_TTF.Values.Middle);
                     }
                     else
                     {
                         textWriter.setColor(Color.Gray);
-                        textWriter.WriteText(viewPortCenterX - 110, chooseLevelMenuPosition[b], 0.8f, "Level " + (i + 1), "(locked)", spriteBatch, ALTANIA_XNA_TTF.Values.Middle);
+                        textWriter.WriteText(viewPortCenterX - 110, chooseLevelMenuPosition[row], 0.8f, "Level " + (i + 1), "(locked)", spriteBatch, ALTANIA_XNA_TTF.Values.Middle);
                     }
                 }
             }

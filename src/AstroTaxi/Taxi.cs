@@ -700,14 +700,14 @@ namespace AstroTaxi
             if (speed.Y < minimumSpeedY)  speed.Y = minimumSpeedY;
 
             // Check borders:
-            bool bc;
+            bool borderCollision;
             // checkBorders tests the position the taxi would reach this frame. When it hits, it
             // also changes speed as a side effect (reverses and damps one axis), and that new
             // speed is what moves the taxi below.
-            bc = checkBorders(position.X + speed.X * (float)elapsedTime, position.Y + speed.Y * (float)elapsedTime);
+            borderCollision = checkBorders(position.X + speed.X * (float)elapsedTime, position.Y + speed.Y * (float)elapsedTime);
             // Touching any border wrecks an intact taxi. Rumble then scales with vertical speed:
             // 0.3 gives 120. Convert.ToInt16 rounds rather than truncates.
-            if ( (bc == true) && (wreckedTaxi == false) )
+            if ( (borderCollision == true) && (wreckedTaxi == false) )
             {
                 setWrecked(true);
                 setGamePadVibration( Convert.ToInt16(Math.Abs(speed.Y) * 400) );
@@ -716,7 +716,7 @@ namespace AstroTaxi
             // The extra rumble for a wreck hitting the ground below Y 525 is given once per wreck.
             // recallWreck and reset clear wreckedToGround.
             if (!wreckedToGround)
-                if ((bc == true) && (wreckedTaxi == true) && (position.Y > 525))
+                if ((borderCollision == true) && (wreckedTaxi == true) && (position.Y > 525))
                 {
                     setGamePadVibration( Convert.ToInt16(Math.Abs(speed.Y) * 500));
                     wreckedToGround = true;
@@ -738,7 +738,7 @@ namespace AstroTaxi
                 // A wreck can only fall, never rise.
                 if (speed.Y < 0.0f) speed.Y = 0.0f;
                 // A wreck lying at the bottom stops sliding and falls silent.
-                if ((bc) && (position.Y >= 500.0f))
+                if ((borderCollision) && (position.Y >= 500.0f))
                 {
                     speed.X = 0.0f;
                     playEngineSound = false;
